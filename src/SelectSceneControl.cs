@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class SelectSceneControl : MonoBehaviour {
+    public SelectScene SelectScene;
+}

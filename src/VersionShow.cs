@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VersionShow : MonoBehaviour
+{
+   
+    void Start()
+    {
+        GetComponent<Text>().text = Application.version;
+    }
+}
