@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public struct Bullet{
+public class Bullet : MonoBehaviour {
     public GameObject bullet;
     public int ammo;
     public float freezTime;

@@ -53,6 +53,7 @@ public class SkinSettings{
 		}
 
 		jsonString = JsonHelper.ToJson(skinList);
+		Debug.Log(jsonString);
 	}
 
 }

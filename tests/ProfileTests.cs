@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ProfileTests
+{
+    [Fact]
+    public void StatsLoadsCataloguesKeepsMoneyAndSurvivesSceneLoads()
+    {
+        Host.Reset(("menu", () => Host.Stats(false)), ("locations", () => Host.Label("money", tag: "statusText")));
+        PlayerPrefs.SetInt("money", 120);
+        SceneManager.LoadScene(0);
+        EngineHost.RunFrame(Host.Frame);
+        statsSystem stats = statsSystem.Inst;
+
+        Assert.Equal(120, stats.money);
+        Assert.Equal(3, BulletSetings.bulletList.Count);
+        Assert.Equal(35, BulletSetings.bulletList[2].bulletDesc.damage);
+        Assert.Equal(50, SkinSettings.herosList[1].skinDesc.hp);
+        Assert.True(Advertisement.IsReady("rewardedVideo"));
+
+        SceneManager.LoadScene(1);
+        Assert.Equal("120", GameObject.FindGameObjectWithTag("statusText").GetComponent<Text>().text);
+        SceneManager.LoadScene(0);
+        EngineHost.RunFrame(Host.Frame);
+        Assert.Same(stats, GameObject.FindGameObjectsWithTag("statsObject")[0].GetComponent<statsSystem>());
+        Assert.Single(GameObject.FindGameObjectsWithTag("statsObject"));
+
+        stats.addMoney(30);
+        stats.addEnemy();
+        stats.addEnemy();
+        new GameObject().AddComponent<textUpdate>().saveMoney();
+        Assert.Equal(170, PlayerPrefs.GetInt("money"));
+        Assert.Equal(2, stats.statistic["killMonster"]);
+
+        var log = new StringWriter();
+        Console.SetOut(log);
+        BulletSetings.SaveSettings(0);
+        SkinSettings.SaveSettings(0);
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Assert.Contains("\"nameItem\":\"Ледяная стрела\"", log.ToString());
+        Assert.Contains("\"desc\":\"Рыцарь в доспехах\"", log.ToString());
+    }
+}
