@@ -35,9 +35,10 @@ namespace UnityEngine
         // An object in no scene: it takes no part in frames or Find, and Instantiate copies it into the scene.
         public static GameObject Prefab(string name)
         {
+            int scene = SceneManager.creation;
             SceneManager.creation = SceneManager.PrefabHandle;
             try { return new GameObject(name); }
-            finally { SceneManager.creation = 0; }
+            finally { SceneManager.creation = scene; }
         }
 
         // Lays objects out as a scene load does: OnEnable runs once the action has set every field.
