@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -14,10 +15,13 @@ static class Host
 
     public static string Data(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file));
 
-    // A fresh engine and game: no objects, prefs, listeners or catalogues.
-    public static void Reset(params (string, Action)[] scenes)
+    static readonly string[] scenes = { "menu", "locations", "stats", "levels", "shop", "empty", "location1", "location2" };
+
+    // A fresh engine and game: no objects, prefs, listeners or catalogues; the build's eight scenes,
+    // laid out by the given actions.
+    public static void Reset(params (int scene, Action layout)[] layouts)
     {
-        EngineHost.Reset(scenes);
+        EngineHost.Reset(scenes.Select((name, i) => (name, layouts.FirstOrDefault(l => l.scene == i).layout)).ToArray());
         BulletSetings.CreateEmpty(null);
         SkinSettings.CreateEmpty(null);
         HealthSystem.Money = 0;
@@ -58,6 +62,57 @@ static class Host
         });
         if (run) EngineHost.RunFrame(Frame);
         return stats;
+    }
+
+    // The player as a level holds it: moving and its HealthSystem (on the "hs" object), and a child
+    // with Shoot and a bullet prefab for each catalogue entry. Needs the catalogue loaded.
+    public static moving Player(float x = 0, float y = 0)
+    {
+        moving player = null;
+        EngineHost.Layout(() =>
+        {
+            GameObject g = Obj("player", tag: "player");
+            g.transform.position = new Vector3(x, y);
+            With<Rigidbody2D>(g, r => r.gravityScale = 0);
+            With<Animator>(g);
+            With<SpriteRenderer>(g);
+            With<BoxCollider2D>(g);
+            GameObject hs = Obj("health", tag: "hs");
+            HealthSystem health = With<HealthSystem>(hs, h =>
+            {
+                h.player = g;
+                h.maxLive = 1;
+                h.src = With<AudioSource>(hs);
+                h.hpLive = With<RectTransform>(Obj("bar", hs.transform));
+                h.onNoHp = new UnityEvent();
+                h.gameOver = Obj("game over", hs.transform);
+                h.revengeButton = Obj("revenge", hs.transform);
+                h.winScore = Obj("gift", hs.transform);
+            });
+            player = With<moving>(g, m => { m.hs = health; m.src = With<AudioSource>(g); m.movingSound = new AudioClip(); });
+            GameObject gun = Obj("gun", g.transform);
+            With<Shoot>(gun, s =>
+            {
+                s.hs = health;
+                s.src = With<AudioSource>(gun);
+                s.animButton = With<Image>(Obj("reload"));
+                s.spriteList = new[] { new Sprite(), new Sprite() };
+                s.bulletPrefarbs = BulletSetings.bulletList.Keys.Select(i => Bullet()).ToArray();
+            });
+        });
+        return player;
+    }
+
+    public static GameObject Bullet(bool enemy = false)
+    {
+        GameObject bullet = EngineHost.Prefab("bullet");
+        With<Rigidbody2D>(bullet, r => r.gravityScale = 0);
+        With<Animator>(bullet);
+        With<BoxCollider2D>(bullet);
+        With<SpriteRenderer>(bullet, s => s.sprite = new Sprite());
+        With<colideBullet>(bullet, c => c.AIbullet = enemy);
+        With<movingBullet>(bullet);
+        return bullet;
     }
 
     public static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();

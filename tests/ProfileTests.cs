@@ -11,7 +11,7 @@ public class ProfileTests
     [Fact]
     public void StatsLoadsCataloguesKeepsMoneyAndSurvivesSceneLoads()
     {
-        Host.Reset(("menu", () => Host.Stats(false)), ("locations", () => Host.Label("money", tag: "statusText")));
+        Host.Reset((0, () => Host.Stats(false)), (1, () => Host.Label("money", tag: "statusText")));
         PlayerPrefs.SetInt("money", 120);
         SceneManager.LoadScene(0);
         EngineHost.RunFrame(Host.Frame);

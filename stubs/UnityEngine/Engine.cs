@@ -114,7 +114,7 @@ namespace UnityEngine
         internal static void Layout(Action layout)
         {
             deferring++;
-            try { layout(); }
+            try { layout?.Invoke(); }
             finally { deferring--; }
             if (deferring > 0) return;
             List<MonoBehaviour> due = pending.Distinct().ToList();
