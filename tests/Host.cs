@@ -115,5 +115,36 @@ static class Host
         return bullet;
     }
 
+    // A location's camera on its background, the money counter and the coin prefab enemies drop.
+    public static GameObject Level()
+    {
+        GameObject fon = Obj("background");
+        With<BoxCollider2D>(fon, c => c.size = new Vector2(10, 6));
+        GameObject camera = Obj("camera", tag: "MainCamera");
+        With<Camera>(camera);
+        With<AutoCamera>(camera, a => a.fon = fon);
+        GameObject counter = Obj("counter", tag: "money");
+        With<BoxCollider2D>(counter);
+        With<UpScale>(counter, u => u.anim = With<Animator>(counter));
+        GameObject coin = EngineHost.Prefab("coin");
+        With<Rigidbody2D>(coin, r => r.gravityScale = 0);
+        With<CoinsSystem>(coin);
+        return coin;
+    }
+
+    public static GameObject Enemy(string name, GameObject coin)
+    {
+        GameObject enemy = EngineHost.Prefab(name);
+        enemy.tag = "Enemy";
+        With<Rigidbody2D>(enemy, r => r.gravityScale = 0);
+        With<Animator>(enemy);
+        With<SpriteRenderer>(enemy);
+        With<BoxCollider2D>(enemy);
+        With<HealthSystemAI>(enemy, h => { h.hpAI = Obj("hp", enemy.transform); h.dead = new UnityEvent(); });
+        With<MovingAi>(enemy, m => { m.coins = coin; m.moveSpeed = 1; m.price = 15; });
+        With<ShootAI>(Obj("gun", enemy.transform), s => { s.bullet = Bullet(true); s.endSpeed = 6; s.damage = 8; });
+        return enemy;
+    }
+
     public static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
 }
