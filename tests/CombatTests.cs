@@ -1,21 +1,22 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 public class CombatTests
 {
     static HealthSystemAI Target(string tag, float hp = 100)
     {
-        GameObject g = Host.Obj(tag, tag: tag);
-        Host.With<Animator>(g);
-        Host.With<SpriteRenderer>(g);
-        Host.With<BoxCollider2D>(g);
-        return Host.With<HealthSystemAI>(g, h => { h.hp = hp; h.hpAI = Host.Obj("hp", g.transform); });
+        GameObject g = Obj(tag, tag: tag);
+        With<Animator>(g);
+        With<SpriteRenderer>(g);
+        With<BoxCollider2D>(g);
+        return With<HealthSystemAI>(g, h => { h.hp = hp; h.hpAI = Obj("hp", g.transform); });
     }
 
     static colideBullet Shot(bool enemy, float damage, colideBullet.typeAttack type = colideBullet.typeAttack.normal, float freeze = 0)
     {
-        colideBullet bullet = Object.Instantiate(Host.Bullet(enemy)).GetComponent<colideBullet>();
+        colideBullet bullet = Object.Instantiate(Bullet(enemy)).GetComponent<colideBullet>();
         bullet.damage = damage;
         bullet.attackType = type;
         bullet.freezTime = freeze;
@@ -25,19 +26,19 @@ public class CombatTests
     [Fact]
     public void BulletsFlyFallHitAndBurst()
     {
-        Host.Reset();
-        Host.Stats();
-        moving player = Host.Player();
+        Reset();
+        Stats();
+        moving player = Player();
         HealthSystemAI enemy = Target("Enemy"), tree = Target("tree", 60);
         colideBullet straight = Shot(false, 10, freeze: 2), poison = Shot(false, 5, colideBullet.typeAttack.yad);
         colideBullet weaken = Shot(false, 5, colideBullet.typeAttack.damage), wall = Shot(false, 5), enemyShot = Shot(true, 15, freeze: 1);
         colideBullet bomb = Shot(true, 5), fall = Shot(false, 1);
-        bomb.fallObject = Host.Bullet(true);
+        bomb.fallObject = Bullet(true);
         bomb.subdamage = 3;
         fall.GetComponent<movingBullet>().isFall = true;
         fall.transform.position = new Vector3(0, -0.5f);
         straight.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 4);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(new Vector2(9, 8), straight.GetComponent<Rigidbody2D>().velocity);
         Assert.True(fall.isStop);
         Assert.Equal(0f, fall.transform.position.y);
@@ -55,37 +56,37 @@ public class CombatTests
         Assert.True(enemy.StopAttack() && enemy.halfAttack());
         enemyShot.OnTriggerStay2D(Of(tree));
         Assert.True(tree.GetComponent<Animator>().GetBool("dead"));
-        wall.OnTriggerStay2D(Of(Host.With<BoxCollider2D>(Host.Obj("wall", tag: "wall"))));
+        wall.OnTriggerStay2D(Of(With<BoxCollider2D>(Obj("wall", tag: "wall"))));
         Assert.True(wall.isStop && !wall.GetComponent<movingBullet>().enabled);
         Shot(false, 5).OnTriggerStay2D(Of(player.hs.player.transform));
         Assert.Equal(100f, player.hs.hp);
         enemyShot = Shot(true, 15, freeze: 1);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         enemyShot.OnTriggerStay2D(Of(player));
         Assert.Equal(85f, player.hs.hp);
         Assert.True(player.hs.getFreeze());
 
         bomb.OnTriggerStay2D(Of(player));
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(4, Object.FindObjectsOfType<colideBullet>().Count(b => b.damage == 3f && !b.isStop));
-        EngineHost.RunFrames(50, Host.Frame);
+        Run(50);
         Assert.True(bomb == null && straight == null);
     }
 
     [Fact]
     public void DebuffTimersRunDownAndLongerOnesStay()
     {
-        Host.Reset();
+        Reset();
         HealthSystemAI enemy = Target("Enemy");
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         enemy.freeze(2);
         enemy.freeze(0.5f);
         enemy.StopAttack(3);
         enemy.setNo(1.5f);
-        EngineHost.RunFrames(30, Host.Frame);
+        Run(30);
         Assert.True(enemy.getFreeze() && enemy.StopAttack());
         Assert.False(enemy.halfAttack());
-        EngineHost.RunFrames(71, Host.Frame);
+        Run(71);
         Assert.False(enemy.getFreeze());
         Assert.False(enemy.StopAttack());
     }
@@ -93,9 +94,9 @@ public class CombatTests
     [Fact]
     public void HealthSystemsTakeDamageDieAndSizeTheirBars()
     {
-        Host.Reset();
-        Host.Stats();
-        moving player = Host.Player();
+        Reset();
+        Stats();
+        moving player = Player();
         HealthSystem hs = player.hs;
         hs.maxLive = 2;
         int deaths = 0;
@@ -103,8 +104,8 @@ public class CombatTests
         HealthSystemAI enemy = Target("Enemy");
         GameObject bar = enemy.hpAI;
         HealthSystemAI tree = Target("tree", 60);
-        treeSystem look = Host.With<treeSystem>(tree.gameObject, t => t.spriteList = new[] { new Sprite(), new Sprite(), new Sprite() });
-        EngineHost.RunFrame(Host.Frame);
+        treeSystem look = With<treeSystem>(tree.gameObject, t => t.spriteList = new[] { new Sprite(), new Sprite(), new Sprite() });
+        Run();
 
         enemy.damage(30);
         Assert.Equal(0.35f, bar.transform.localScale.x, 4);
@@ -112,7 +113,7 @@ public class CombatTests
         Assert.True(enemy.GetComponent<Animator>().GetBool("dead"));
         Assert.True(bar == null);
         tree.damage(30);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Same(look.spriteList[1], tree.GetComponent<SpriteRenderer>().sprite);
 
         hs.damage(40);
@@ -142,10 +143,10 @@ public class EnemyTests
     [Fact]
     public void EnemyWandersAttacksAndDiesIntoACoin()
     {
-        Host.Reset();
-        Host.Stats();
-        moving player = Host.Player(-4, 0);
-        GameObject enemy = Object.Instantiate(Host.Enemy("orc", Host.Level()));
+        Reset();
+        Stats();
+        moving player = Player(-4, 0);
+        GameObject enemy = Object.Instantiate(Enemy("orc", Level()));
         MovingAi ai = enemy.GetComponent<MovingAi>();
         HealthSystemAI hs = enemy.GetComponent<HealthSystemAI>();
         Animator anim = enemy.GetComponent<Animator>();
@@ -153,37 +154,37 @@ public class EnemyTests
         int dead = 0;
         hs.dead.AddListener(() => dead++);
         anim.Play("idle");
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.InRange(ai.posMap.x, -5f, 5f);
         Assert.InRange(ai.posMap.y, -3f, 3f);
         ai.posMap = new Vector3(3, 2);
         hs.setNo(5);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(new Vector2(1, 1), body.velocity);
         Assert.Equal(new Color(0, 1, 0), enemy.GetComponent<SpriteRenderer>().color);
 
         MenuSystem.isPause = true;
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(0f, anim.speed);
         Assert.Equal(Vector2.zero, body.velocity);
         MenuSystem.isPause = false;
 
-        EngineHost.RunFrames(180, Host.Frame);
+        Run(180);
         Assert.True(anim.GetBool("kick"));
         ai.GetComponentInChildren<ShootAI>().isShoot = true;
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         colideBullet shot = Object.FindObjectOfType<colideBullet>();
         Assert.True(shot.AIbullet);
         Assert.Equal(4f, shot.damage);
         Assert.True(shot.GetComponent<Rigidbody2D>().velocity.x < 0);
 
-        Host.Obj("maneken", tag: "maneken").transform.position = new Vector3(4, 4);
-        EngineHost.RunFrames(2, Host.Frame);
+        Obj("maneken", tag: "maneken").transform.position = new Vector3(4, 4);
+        Run(2);
         Assert.Equal(new Vector3(4, 4), ai.posEnd);
 
         hs.Kill();
         anim.Play("deadkill");
-        EngineHost.RunFrames(102, Host.Frame);
+        Run(102);
         Assert.True(ai == null);
         Assert.Equal(1, dead);
         Assert.Equal(15, Object.FindObjectOfType<CoinsSystem>().money);

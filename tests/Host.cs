@@ -13,6 +13,8 @@ static class Host
 {
     public const float Frame = 0.02f;
 
+    public static void Run(int frames = 1) => EngineHost.RunFrames(frames, Frame);
+
     public static string Data(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file));
 
     static readonly string[] scenes = { "menu", "locations", "stats", "levels", "shop", "empty", "location1", "location2" };
@@ -60,7 +62,7 @@ static class Host
             });
             With<AudioList>(g, a => { a.menu = new AudioClip(); a.gameWar = new[] { new AudioClip() }; a.sceneMusic = new[] { new AudioClip() }; });
         });
-        if (run) EngineHost.RunFrame(Frame);
+        if (run) Run();
         return stats;
     }
 

@@ -5,24 +5,25 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 public class LevelTests
 {
     [Fact]
     public void CoinFliesToTheCounterAndAddsItsValue()
     {
-        Host.Reset();
+        Reset();
         PlayerPrefs.SetInt("money", 100);
-        Host.Stats();
-        Host.Level();
+        Stats();
+        Level();
         GameObject counter = GameObject.FindGameObjectWithTag("money");
         counter.transform.position = new Vector3(3, 4);
-        Text take = Host.Label("take");
-        LogicMoneyBar bar = Host.With<LogicMoneyBar>(take.gameObject);
-        GameObject coin = Host.Obj("coin");
-        Host.With<Rigidbody2D>(coin, r => r.gravityScale = 0);
-        CoinsSystem cs = Host.With<CoinsSystem>(coin, c => c.money = 15);
-        EngineHost.RunFrame(Host.Frame);
+        Text take = Label("take");
+        LogicMoneyBar bar = With<LogicMoneyBar>(take.gameObject);
+        GameObject coin = Obj("coin");
+        With<Rigidbody2D>(coin, r => r.gravityScale = 0);
+        CoinsSystem cs = With<CoinsSystem>(coin, c => c.money = 15);
+        Run();
         Assert.Equal(new Vector2(3, 4), coin.GetComponent<Rigidbody2D>().velocity);
 
         cs.OnTriggerEnter2D(counter.GetComponent<Collider2D>());
@@ -30,10 +31,10 @@ public class LevelTests
         Assert.Equal(15, HealthSystem.Money);
         Assert.True(counter.GetComponent<Animator>().GetBool("addCoin"));
         Assert.True(cs == null);
-        EngineHost.RunFrames(60, Host.Frame);
+        Run(60);
         Assert.Equal("15", take.text);
         bar.reset();
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal("0", take.text);
     }
 
@@ -44,43 +45,43 @@ public class LevelTests
             ai.hs.Kill();
             ai.GetComponent<Animator>().Play("deadkill");
         }
-        EngineHost.RunFrames(102, Host.Frame);
+        Run(102);
     }
 
     [Fact]
     public void WavesRunInTurnAndTheEndGivesStars()
     {
-        Host.Reset();
+        Reset();
         SceneManager.LoadScene(6);
-        statsSystem stats = Host.Stats();
+        statsSystem stats = Stats();
         PlayerPrefs.SetInt("level", 1);
-        Host.Player(-4, 0);
-        GameObject coin = Host.Level(), win = Host.Obj("win"), level = Host.Obj("level 2");
+        Player(-4, 0);
+        GameObject coin = Level(), win = Obj("win"), level = Obj("level 2");
         win.SetActive(false);
-        waveControllerBeta wc = Host.With<waveControllerBeta>(level, w =>
+        waveControllerBeta wc = With<waveControllerBeta>(level, w =>
         {
-            w.asset = new TextAsset(Host.Data("waves.json"));
-            w.pointToSpawn = Host.Obj("spawn").transform;
+            w.asset = new TextAsset(Data("waves.json"));
+            w.pointToSpawn = Obj("spawn").transform;
             w.win = win;
         });
         level.SetActive(false);
         int ended = 0;
-        Host.With<WaveControllers>(Host.Obj("controllers"), c =>
+        With<WaveControllers>(Obj("controllers"), c =>
         {
             c.waveControllers[1] = level;
             c.endWaveControllers[1] = new UnityEvent();
             c.endWaveControllers[1].AddListener(() => ended++);
-            c.enemys = new[] { Host.Enemy("orc", coin), Host.Enemy("archer", coin) };
+            c.enemys = new[] { Enemy("orc", coin), Enemy("archer", coin) };
         });
-        AutoDestory caption = Host.With<AutoDestory>(Host.Label("caption").gameObject);
-        EngineHost.RunFrames(110, Host.Frame);
+        AutoDestory caption = With<AutoDestory>(Label("caption").gameObject);
+        Run(110);
         Assert.Equal(3, Object.FindObjectsOfType<MovingAi>().Count(ai => ai.name == "orc(Clone)"));
 
         KillAll();
         Assert.Equal(3, Object.FindObjectsOfType<CoinsSystem>().Length);
         Assert.Equal(1, wc.currentWave);
         foreach (CoinsSystem c in Object.FindObjectsOfType<CoinsSystem>()) Object.Destroy(c.gameObject);
-        EngineHost.RunFrames(60, Host.Frame);
+        Run(60);
         Assert.Equal(2, wc.currentWave);
         Assert.Equal(2, Object.FindObjectsOfType<MovingAi>().Count(ai => ai.name == "archer(Clone)"));
 
@@ -92,7 +93,7 @@ public class LevelTests
         Assert.False(caption.enabled);
         Assert.True(caption.GetComponent<Text>().color.a < 0.05f);
         foreach (CoinsSystem c in Object.FindObjectsOfType<CoinsSystem>()) Object.Destroy(c.gameObject);
-        EngineHost.RunFrames(3, Host.Frame);
+        Run(3);
         Assert.Equal(1, ended);
         Assert.True(MenuSystem.isPause && win.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("activeLevel61"));
@@ -106,13 +107,13 @@ public class LevelTests
     [InlineData(100f, true, 1)]
     public void StarsFollowTheHpLeft(float hp, bool revived, int stars)
     {
-        Host.Reset();
+        Reset();
         SceneManager.LoadScene(6);
-        Host.Stats();
-        HealthSystem hs = Host.Player().hs;
-        Host.With<WaveControllers>(Host.Obj("controllers"), c => c.endWaveControllers[0] = new UnityEvent());
-        WaveController wc = Host.With<WaveController>(Host.Obj("level"), w => w.win = Host.Obj("win"));
-        EngineHost.RunFrame(Host.Frame);
+        Stats();
+        HealthSystem hs = Player().hs;
+        With<WaveControllers>(Obj("controllers"), c => c.endWaveControllers[0] = new UnityEvent());
+        WaveController wc = With<WaveController>(Obj("level"), w => w.win = Obj("win"));
+        Run();
         hs.hp = hp;
         hs.isRemove = revived;
         wc.active();
@@ -122,11 +123,11 @@ public class LevelTests
     [Fact]
     public void WaveEndsOnlyWhenEverySpawnIsDoneAndNoCoinIsLeft()
     {
-        Host.Reset();
+        Reset();
         var wave = new SubWaves();
-        spawn done = Host.With<spawn>(Host.Obj("done"), s => s.count = 0), running = Host.With<spawn>(Host.Obj("running"));
+        spawn done = With<spawn>(Obj("done"), s => s.count = 0), running = With<spawn>(Obj("running"));
         done.enabled = false;
-        GameObject enemy = Host.Obj("enemy");
+        GameObject enemy = Obj("enemy");
         running.undObject.Add(enemy);
         wave.spawns.Add(done);
         wave.spawns.Add(running);
@@ -141,12 +142,12 @@ public class LevelTests
     [Fact]
     public void RewardedAdRevivesAfterDeathOtherwiseGivesAGift()
     {
-        Host.Reset();
-        Host.Stats();
-        HealthSystem hs = Host.Player().hs;
+        Reset();
+        Stats();
+        HealthSystem hs = Player().hs;
         hs.gifts = new[] { new GiftCode { money = 100, bullet = 2 } };
         hs.winScore.SetActive(false);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         hs.damage(150);
         Assert.Equal(0, hs.live);
         hs.ShowRewardedAd();
@@ -163,17 +164,17 @@ public class LevelTests
     [Fact]
     public void WinScreenPlaysTheWinClipAndGivesAGift()
     {
-        Host.Reset();
-        AudioSource music = Host.Stats().GetComponent<AudioSource>();
+        Reset();
+        AudioSource music = Stats().GetComponent<AudioSource>();
         AudioList.inst.playGameMusic();
-        GameObject win = Host.Obj("win");
+        GameObject win = Obj("win");
         win.SetActive(false);
-        WinBar bar = Host.With<WinBar>(win, w =>
+        WinBar bar = With<WinBar>(win, w =>
         {
-            w.src = Host.With<AudioSource>(win);
+            w.src = With<AudioSource>(win);
             w.winClip = new AudioClip();
             w.giftOpen = new AudioClip();
-            w.textGift = Host.Label("gift", Host.Obj("gift panel", win.transform).transform);
+            w.textGift = Label("gift", Obj("gift panel", win.transform).transform);
         });
         bar.textGift.transform.parent.gameObject.SetActive(false);
         typeof(WinBar).GetField("giftCodes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bar, new[] { new GiftCode { money = 250 } });

@@ -4,47 +4,48 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 public class LocationTests
 {
     // The locations screen: a SelectScene over two locations and its card prefab.
     static SelectScene Carousel(int money, int starsOfFirst)
     {
-        Host.Reset();
+        Reset();
         PlayerPrefs.SetInt("money", money);
-        Host.Stats();
+        Stats();
         for (int level = 0; level * 2 < starsOfFirst; level++) PlayerPrefs.SetInt("Star:6-" + level, 2);
         GameObject card = EngineHost.Prefab("card");
         card.AddComponent<RectTransform>();
-        Host.With<Image>(card);
-        Host.With<Button>(card);
-        Host.With<Animator>(card);
-        buttonControl control = Host.With<buttonControl>(card);
-        Host.With<Image>(Host.Obj("picture", card.transform));
-        Host.Label("price", card.transform);
-        control.background = Host.With<Image>(Host.Obj("background", card.transform));
-        control.zamok = Host.Obj("lock", card.transform);
-        control.zamokSpr = Host.With<Image>(control.zamok);
-        control.nameLocation = Host.Label("name", card.transform);
-        control.starText = Host.Label("stars", card.transform);
-        SelectScene select = Host.With<SelectScene>(Host.Obj("select"), s =>
+        With<Image>(card);
+        With<Button>(card);
+        With<Animator>(card);
+        buttonControl control = With<buttonControl>(card);
+        With<Image>(Obj("picture", card.transform));
+        Label("price", card.transform);
+        control.background = With<Image>(Obj("background", card.transform));
+        control.zamok = Obj("lock", card.transform);
+        control.zamokSpr = With<Image>(control.zamok);
+        control.nameLocation = Label("name", card.transform);
+        control.starText = Label("stars", card.transform);
+        SelectScene select = With<SelectScene>(Obj("select"), s =>
         {
             s.countScene = 2;
             s.button = card;
-            s.listMenu = Host.Obj("list");
+            s.listMenu = Obj("list");
             s.location = new List<Location>
             {
                 new Location { nameLocation = "Лес", descLocation = "Тёмный лес", buying = true },
                 new Location { nameLocation = "Горы", descLocation = "Холодные горы", money = 500 },
             };
-            s.leftButton = Host.With<Button>(Host.Obj("left"));
-            s.rightButton = Host.With<Button>(Host.Obj("right"));
-            s.startButton = Host.With<Button>(Host.Obj("start"));
-            Host.With<Image>(s.startButton.gameObject);
+            s.leftButton = With<Button>(Obj("left"));
+            s.rightButton = With<Button>(Obj("right"));
+            s.startButton = With<Button>(Obj("start"));
+            With<Image>(s.startButton.gameObject);
             s.sprStart = new Sprite();
             s.sprBuy = new Sprite();
         });
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         return select;
     }
 
@@ -69,7 +70,7 @@ public class LocationTests
         Assert.Equal("True", PlayerPrefs.GetString("buying1"));
         Assert.True(list.GetChild(1).GetComponent<Animator>().GetBool("break"));
 
-        Host.Click(list.GetChild(0).gameObject);
+        Click(list.GetChild(0).gameObject);
         Assert.Equal(0, select.idlevel);
         select.Move(false);
         select.useButton();
@@ -96,29 +97,29 @@ public class LocationTests
     [Fact]
     public void LevelListLocksUnlocksNumbersPagesAndLoads()
     {
-        Host.Reset();
-        Host.Stats().currentScene = 6;
+        Reset();
+        Stats().currentScene = 6;
         PlayerPrefs.SetInt("activeLevel60", 2);
         PlayerPrefs.SetInt("Star:6-0", 2);
-        GameObject list = Host.Obj("levels");
-        scrollLevel scroll = Host.With<scrollLevel>(list);
+        GameObject list = Obj("levels");
+        scrollLevel scroll = With<scrollLevel>(list);
         var star = new Star { on = new Sprite(), off = new Sprite() };
         for (int i = 0; i < 3; i++)
         {
-            GameObject button = Host.Obj("level", list.transform);
+            GameObject button = Obj("level", list.transform);
             button.AddComponent<RectTransform>().anchoredPosition = new Vector2(400 * i, 0);
-            Host.With<Image>(button);
-            Host.With<Button>(button);
-            Host.With<LoadLevel>(button, l => l.Scrolllevel = scroll);
-            GameObject lockImage = Host.Obj("lock", button.transform);
-            Host.With<Image>(lockImage);
-            Host.With<Animator>(lockImage);
-            Host.Label("number", button.transform);
-            GameObject stars = Host.Obj("stars", button.transform);
-            Host.With<StarSystem>(stars, s => s.star = new[] { star, star, star });
-            for (int j = 0; j < 4; j++) Host.With<Image>(Host.Obj("star", stars.transform));
+            With<Image>(button);
+            With<Button>(button);
+            With<LoadLevel>(button, l => l.Scrolllevel = scroll);
+            GameObject lockImage = Obj("lock", button.transform);
+            With<Image>(lockImage);
+            With<Animator>(lockImage);
+            Label("number", button.transform);
+            GameObject stars = Obj("stars", button.transform);
+            With<StarSystem>(stars, s => s.star = new[] { star, star, star });
+            for (int j = 0; j < 4; j++) With<Image>(Obj("star", stars.transform));
         }
-        EngineHost.RunFrame(Host.Frame);
+        Run();
 
         Button[] buttons = list.GetComponentsInChildren<Button>();
         Assert.Equal(new[] { "1", "2", "3" }, buttons.Select(b => b.GetComponentInChildren<Text>().text));
@@ -135,7 +136,7 @@ public class LocationTests
         scroll.Move(true);
         Assert.Equal(0f, scroll.rectList[0].anchoredPosition.x);
 
-        Host.Click(buttons[1].gameObject);
+        Click(buttons[1].gameObject);
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
         Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
         scroll.surVail();
@@ -146,36 +147,36 @@ public class LocationTests
     [Fact]
     public void LevelShowsItsStars()
     {
-        Host.Reset();
+        Reset();
         SceneManager.LoadScene(6);
         PlayerPrefs.SetInt("level", 1);
         PlayerPrefs.SetInt("Star:6-1", 2);
-        GameObject[] stars = { Host.Obj("star"), Host.Obj("star"), Host.Obj("star") };
+        GameObject[] stars = { Obj("star"), Obj("star"), Obj("star") };
         foreach (GameObject star in stars) star.SetActive(false);
-        Host.With<SelectHP>(Host.Obj("stars"), s => s.star = stars);
-        EngineHost.RunFrame(Host.Frame);
+        With<SelectHP>(Obj("stars"), s => s.star = stars);
+        Run();
         Assert.Equal(new[] { true, true, false }, stars.Select(s => s.activeSelf));
     }
 
     [Fact]
     public void PreloadLoadsTheLocationAfterASecondAndDropsEmpty()
     {
-        Host.Reset((5, () => { Host.With<PRELOAD>(Host.Obj("preload")); }),
-            (6, () => { Host.With<LoadDesc>(Host.Label("desc").gameObject); }));
-        Host.Stats().currentScene = 6;
+        Reset((5, () => { With<PRELOAD>(Obj("preload")); }),
+            (6, () => { With<LoadDesc>(Label("desc").gameObject); }));
+        Stats().currentScene = 6;
         PlayerPrefs.SetString("descLocation", "Тёмный лес");
         SceneManager.LoadScene(5);
-        EngineHost.RunFrames(45, Host.Frame);
+        Run(45);
         Assert.Null(GameObject.Find("desc"));
-        EngineHost.RunFrames(10, Host.Frame);
+        Run(10);
         Assert.Equal("location1", SceneManager.GetActiveScene().name);
         Assert.Null(Object.FindObjectOfType<PRELOAD>());
         Assert.Equal("Тёмный лес", GameObject.Find("desc").GetComponent<Text>().text);
 
         PlayerPrefs.DeleteAll();
-        Text fallback = Host.Label();
-        Host.With<LoadDesc>(fallback.gameObject);
-        EngineHost.RunFrame(Host.Frame);
+        Text fallback = Label();
+        With<LoadDesc>(fallback.gameObject);
+        Run();
         Assert.Equal("Читерство чувствую я ", fallback.text);
     }
 }

@@ -3,23 +3,24 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 public class MenuTests
 {
     [Fact]
     public void MenuLoadsScenesSwitchMutesMusicAndShowsVersion()
     {
-        Host.Reset();
+        Reset();
         SceneManager.LoadScene(0);
-        AudioSource music = Host.Stats().GetComponent<AudioSource>();
-        GameObject menu = Host.Obj("menu");
-        MenuSystem system = Host.With<MenuSystem>(menu);
-        Host.With<Image>(menu);
-        RadioButton radio = Host.With<RadioButton>(menu, r => { r.isOn = true; r.onButton = new Sprite(); r.offButon = new Sprite(); r.onChangeState = new UnityEvent(); });
+        AudioSource music = Stats().GetComponent<AudioSource>();
+        GameObject menu = Obj("menu");
+        MenuSystem system = With<MenuSystem>(menu);
+        With<Image>(menu);
+        RadioButton radio = With<RadioButton>(menu, r => { r.isOn = true; r.onButton = new Sprite(); r.offButon = new Sprite(); r.onChangeState = new UnityEvent(); });
         radio.onChangeState.AddListener(system.ChangeMusic);
-        Text version = Host.Label();
-        Host.With<VersionShow>(version.gameObject);
-        EngineHost.RunFrame(Host.Frame);
+        Text version = Label();
+        With<VersionShow>(version.gameObject);
+        Run();
 
         radio.switchState();
         Assert.True(music.mute);
@@ -41,9 +42,9 @@ public class MenuTests
     [Fact]
     public void MusicFollowsLocationsAndScriptsPlayTheirClips()
     {
-        Host.Reset();
+        Reset();
         SceneManager.LoadScene(0);
-        AudioSource music = Host.Stats().GetComponent<AudioSource>();
+        AudioSource music = Stats().GetComponent<AudioSource>();
         AudioList list = AudioList.inst;
         SceneManager.LoadScene(SelectScene.idLevelStart);
         Assert.Same(list.gameWar[0], music.clip);
@@ -53,24 +54,24 @@ public class MenuTests
         list.stop();
         Assert.False(music.isPlaying);
 
-        GameObject fade = Host.Obj("fade");
+        GameObject fade = Obj("fade");
         fade.SetActive(false);
-        Host.With<Image>(fade);
-        EnabledScript script = Host.With<EnabledScript>(fade, e => e.start = new AudioClip());
+        With<Image>(fade);
+        EnabledScript script = With<EnabledScript>(fade, e => e.start = new AudioClip());
         fade.SetActive(true);
         Assert.Equal(0f, fade.GetComponent<Image>().color.a);
         Assert.Same(script.start, music.clip);
-        EngineHost.RunFrames(60, Host.Frame);
+        Run(60);
         Assert.True(script.isDone());
 
-        GameObject sound = Host.Obj("sound");
+        GameObject sound = Obj("sound");
         sound.SetActive(false);
-        Host.With<AudioSource>(sound, s => s.clip = new AudioClip());
-        Host.With<AutoPlayOnEnable>(sound);
-        Host.With<ParticleSystem>(sound);
-        Host.With<autoPlay>(sound);
+        With<AudioSource>(sound, s => s.clip = new AudioClip());
+        With<AutoPlayOnEnable>(sound);
+        With<ParticleSystem>(sound);
+        With<autoPlay>(sound);
         sound.SetActive(true);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.True(sound.GetComponent<AudioSource>().isPlaying);
         Assert.True(sound.GetComponent<ParticleSystem>().isPlaying);
     }

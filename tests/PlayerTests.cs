@@ -3,15 +3,16 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 public class PlayerTests
 {
     static moving Level()
     {
-        Host.Reset();
-        Host.Stats();
-        moving player = Host.Player(-2, 1);
-        EngineHost.RunFrame(Host.Frame);
+        Reset();
+        Stats();
+        moving player = Player(-2, 1);
+        Run();
         return player;
     }
 
@@ -19,20 +20,20 @@ public class PlayerTests
     public void JoystickDragWalksThePlayerAndSnapsBack()
     {
         moving player = Level();
-        GameObject pad = Host.Obj("joystick");
+        GameObject pad = Obj("joystick");
         pad.AddComponent<RectTransform>().position = new Vector3(150, 150);
-        GameObject stick = Host.Obj("stick", pad.transform);
+        GameObject stick = Obj("stick", pad.transform);
         stick.AddComponent<RectTransform>();
-        Host.With<Image>(stick);
-        dragMouse drag = Host.With<dragMouse>(stick, d => d.movin = player);
-        PlatformBasedDrag platform = Host.With<PlatformBasedDrag>(pad, p => p.dm = drag);
-        EngineHost.RunFrame(Host.Frame);
+        With<Image>(stick);
+        dragMouse drag = With<dragMouse>(stick, d => d.movin = player);
+        PlatformBasedDrag platform = With<PlatformBasedDrag>(pad, p => p.dm = drag);
+        Run();
 
         platform.OnPointerDown(new PointerEventData { position = new Vector2(200, 200) });
         Assert.Equal(new Vector3(200, 200), pad.transform.position);
         platform.OnDrag(new PointerEventData { position = new Vector2(500, 200) });
         Assert.Equal(new Vector2(192, 0), stick.GetComponent<RectTransform>().anchoredPosition);
-        EngineHost.RunFrames(2, Host.Frame);
+        Run(2);
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
         Assert.Equal(new Vector2(4.5f, 0), body.velocity);
         Assert.True(player.GetComponent<Animator>().GetBool("walking"));
@@ -42,21 +43,21 @@ public class PlayerTests
         platform.OnPointerUp(new PointerEventData());
         Assert.Equal(new Vector3(150, 150), pad.transform.position);
         Assert.Equal(Vector2.zero, stick.GetComponent<RectTransform>().anchoredPosition);
-        EngineHost.RunFrames(2, Host.Frame);
+        Run(2);
         Assert.Equal(Vector2.zero, body.velocity);
 
         player.isWalkedTo = true;
         player.velocity = new Vector2(0, 2);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(new Vector2(0, 2), body.velocity);
 
-        GameObject camera = Host.Obj("camera", tag: "MainCamera");
-        Host.With<Camera>(camera);
-        GameObject cursor = Host.Obj("cursor");
+        GameObject camera = Obj("camera", tag: "MainCamera");
+        With<Camera>(camera);
+        GameObject cursor = Obj("cursor");
         cursor.AddComponent<RectTransform>();
-        Host.With<updateMOUSE>(cursor);
+        With<updateMOUSE>(cursor);
         Input.mousePosition = new Vector3(512, 384);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Vector2 at = cursor.GetComponent<RectTransform>().anchoredPosition;
         Assert.Equal(1280 / 1.2f / 2 - 64, at.x, 2);
         Assert.Equal(800 / 1.2f / 2 - 64, at.y, 2);
@@ -87,16 +88,16 @@ public class PlayerTests
     [Fact]
     public void FireKicksTheSelectedBulletHonouringReloadAndRevivesAfterDeath()
     {
-        Host.Reset();
-        Host.Stats();
+        Reset();
+        Stats();
         PlayerPrefs.SetInt("selectBullet", 1);
-        moving player = Host.Player(-2, 1);
+        moving player = Player(-2, 1);
         Shoot shoot = player.GetComponentInChildren<Shoot>();
         shoot.bulletPrefarbs[1].GetComponent<colideBullet>().attackType = colideBullet.typeAttack.there;
-        EngineHost.RunFrame(Host.Frame);
+        Run();
 
         shoot.Fire();
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         colideBullet[] bullets = Object.FindObjectsOfType<colideBullet>();
         Assert.Equal(3, bullets.Length);
         Assert.All(bullets, b => Assert.Equal(20f, b.damage));
@@ -105,35 +106,35 @@ public class PlayerTests
         Assert.Same(shoot.spriteList[1], shoot.animButton.sprite);
 
         shoot.Fire();
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(3, Object.FindObjectsOfType<colideBullet>().Length);
 
-        EngineHost.RunFrames(40, Host.Frame);
+        Run(40);
         shoot.hs.setNo(5);
         shoot.Fire();
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Equal(10f, Object.FindObjectsOfType<colideBullet>().Last().damage);
 
         Animator anim = player.GetComponent<Animator>();
         anim.SetBool("dead", true);
         anim.Play("deadkill");
-        EngineHost.RunFrames(200, Host.Frame);
+        Run(200);
         Assert.False(anim.GetBool("dead"));
     }
 
     [Fact]
     public void SkinSelectorAppliesTheSelectedHero()
     {
-        Host.Reset();
-        Host.Stats();
+        Reset();
+        Stats();
         PlayerPrefs.SetInt("selectHero", 1);
-        moving player = Host.Player();
-        SkinSelector skin = Host.With<SkinSelector>(player.gameObject, s =>
+        moving player = Player();
+        SkinSelector skin = With<SkinSelector>(player.gameObject, s =>
         {
             s.heroesSprite = new[] { new Sprite(), new Sprite() };
             s.heroesAnim = new[] { new RuntimeAnimatorController(), new RuntimeAnimatorController() };
         });
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Same(skin.heroesSprite[1], player.GetComponent<SpriteRenderer>().sprite);
         Assert.Same(skin.heroesAnim[1], player.GetComponent<Animator>().runtimeAnimatorController);
         Assert.Equal(150f, HealthSystem.Instance.hp);

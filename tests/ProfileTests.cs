@@ -5,16 +5,17 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 public class ProfileTests
 {
     [Fact]
     public void StatsLoadsCataloguesKeepsMoneyAndSurvivesSceneLoads()
     {
-        Host.Reset((0, () => Host.Stats(false)), (1, () => Host.Label("money", tag: "statusText")));
+        Reset((0, () => Stats(false)), (1, () => Label("money", tag: "statusText")));
         PlayerPrefs.SetInt("money", 120);
         SceneManager.LoadScene(0);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         statsSystem stats = statsSystem.Inst;
 
         Assert.Equal(120, stats.money);
@@ -26,7 +27,7 @@ public class ProfileTests
         SceneManager.LoadScene(1);
         Assert.Equal("120", GameObject.FindGameObjectWithTag("statusText").GetComponent<Text>().text);
         SceneManager.LoadScene(0);
-        EngineHost.RunFrame(Host.Frame);
+        Run();
         Assert.Same(stats, GameObject.FindGameObjectsWithTag("statsObject")[0].GetComponent<statsSystem>());
         Assert.Single(GameObject.FindGameObjectsWithTag("statsObject"));
 
