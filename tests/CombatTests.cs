@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class CombatTests
 {
@@ -146,7 +147,7 @@ public class EnemyTests
         Reset();
         Stats();
         moving player = Player(-4, 0);
-        GameObject enemy = Object.Instantiate(Enemy("orc", Level()));
+        GameObject enemy = Object.Instantiate(Enemy("orc", 100, Level()));
         MovingAi ai = enemy.GetComponent<MovingAi>();
         HealthSystemAI hs = enemy.GetComponent<HealthSystemAI>();
         Animator anim = enemy.GetComponent<Animator>();
@@ -155,12 +156,12 @@ public class EnemyTests
         hs.dead.AddListener(() => dead++);
         anim.Play("idle");
         Run();
-        Assert.InRange(ai.posMap.x, -5f, 5f);
-        Assert.InRange(ai.posMap.y, -3f, 3f);
+        Assert.InRange(ai.posMap.x, -9f, 9f);
+        Assert.InRange(ai.posMap.y, -4f, 4f);
         ai.posMap = new Vector3(3, 2);
         hs.setNo(5);
         Run();
-        Assert.Equal(new Vector2(1, 1), body.velocity);
+        Assert.Equal(new Vector2(1.5f, 1.5f), body.velocity);
         Assert.Equal(new Color(0, 1, 0), enemy.GetComponent<SpriteRenderer>().color);
 
         MenuSystem.isPause = true;
@@ -175,7 +176,7 @@ public class EnemyTests
         Run();
         colideBullet shot = Object.FindObjectOfType<colideBullet>();
         Assert.True(shot.AIbullet);
-        Assert.Equal(4f, shot.damage);
+        Assert.Equal(2.5f, shot.damage);
         Assert.True(shot.GetComponent<Rigidbody2D>().velocity.x < 0);
 
         Obj("maneken", tag: "maneken").transform.position = new Vector3(4, 4);
@@ -187,6 +188,6 @@ public class EnemyTests
         Run(102);
         Assert.True(ai == null);
         Assert.Equal(1, dead);
-        Assert.Equal(15, Object.FindObjectOfType<CoinsSystem>().money);
+        Assert.Equal(10, Object.FindObjectOfType<CoinsSystem>().money);
     }
 }

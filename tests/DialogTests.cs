@@ -3,6 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class DialogTests
 {

@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class LevelTests
 {
@@ -71,7 +72,7 @@ public class LevelTests
             c.waveControllers[1] = level;
             c.endWaveControllers[1] = new UnityEvent();
             c.endWaveControllers[1].AddListener(() => ended++);
-            c.enemys = new[] { Enemy("orc", coin), Enemy("archer", coin) };
+            c.enemys = new[] { Enemy("orc", 100, coin), Enemy("archer", 100, coin) };
         });
         AutoDestory caption = With<AutoDestory>(Label("caption").gameObject);
         Run(110);

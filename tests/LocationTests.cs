@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class LocationTests
 {

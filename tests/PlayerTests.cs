@@ -4,10 +4,11 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class PlayerTests
 {
-    static moving Level()
+    static moving Ready()
     {
         Reset();
         Stats();
@@ -19,7 +20,7 @@ public class PlayerTests
     [Fact]
     public void JoystickDragWalksThePlayerAndSnapsBack()
     {
-        moving player = Level();
+        moving player = Ready();
         GameObject pad = Obj("joystick");
         pad.AddComponent<RectTransform>().position = new Vector3(150, 150);
         GameObject stick = Obj("stick", pad.transform);
@@ -66,7 +67,7 @@ public class PlayerTests
     [Fact]
     public void DragHasADeadZoneAndStopsWhilePausedDeadOrFrozen()
     {
-        moving player = Level();
+        moving player = Ready();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
         player.onDragTrue(new Vector3(0.15f, -0.5f));
         Assert.Equal(new Vector2(0, -4.5f), body.velocity);

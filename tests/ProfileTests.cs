@@ -6,13 +6,14 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class ProfileTests
 {
     [Fact]
     public void StatsLoadsCataloguesKeepsMoneyAndSurvivesSceneLoads()
     {
-        Reset((0, () => Stats(false)), (1, () => Label("money", tag: "statusText")));
+        Reset((0, () => { StatsObject(); }), (1, () => Label("money", tag: "statusText")));
         PlayerPrefs.SetInt("money", 120);
         SceneManager.LoadScene(0);
         Run();

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Host;
+using static Layout;
 
 public class ShopTests
 {
