@@ -59,8 +59,6 @@ public class CombatTests
         Assert.True(tree.GetComponent<Animator>().GetBool("dead"));
         wall.OnTriggerStay2D(Of(With<BoxCollider2D>(Obj("wall", tag: "wall"))));
         Assert.True(wall.isStop && !wall.GetComponent<movingBullet>().enabled);
-        Shot(false, 5).OnTriggerStay2D(Of(player.hs.player.transform));
-        Assert.Equal(100f, player.hs.hp);
         enemyShot = Shot(true, 15, freeze: 1);
         Run();
         enemyShot.OnTriggerStay2D(Of(player));

@@ -146,21 +146,7 @@ public class LocationTests
     }
 
     [Fact]
-    public void LevelShowsItsStars()
-    {
-        Reset();
-        SceneManager.LoadScene(6);
-        PlayerPrefs.SetInt("level", 1);
-        PlayerPrefs.SetInt("Star:6-1", 2);
-        GameObject[] stars = { Obj("star"), Obj("star"), Obj("star") };
-        foreach (GameObject star in stars) star.SetActive(false);
-        With<SelectHP>(Obj("stars"), s => s.star = stars);
-        Run();
-        Assert.Equal(new[] { true, true, false }, stars.Select(s => s.activeSelf));
-    }
-
-    [Fact]
-    public void PreloadLoadsTheLocationAfterASecondAndDropsEmpty()
+    public void PreloadLoadsTheLocationWithItsDescriptionAndStars()
     {
         Reset((5, () => { With<PRELOAD>(Obj("preload")); }),
             (6, () => { With<LoadDesc>(Label("desc").gameObject); }));
@@ -173,6 +159,13 @@ public class LocationTests
         Assert.Equal("location1", SceneManager.GetActiveScene().name);
         Assert.Null(Object.FindObjectOfType<PRELOAD>());
         Assert.Equal("Тёмный лес", GameObject.Find("desc").GetComponent<Text>().text);
+        PlayerPrefs.SetInt("level", 1);
+        PlayerPrefs.SetInt("Star:6-1", 2);
+        GameObject[] stars = { Obj("star"), Obj("star"), Obj("star") };
+        foreach (GameObject star in stars) star.SetActive(false);
+        With<SelectHP>(Obj("stars"), s => s.star = stars);
+        Run();
+        Assert.Equal(new[] { true, true, false }, stars.Select(s => s.activeSelf));
 
         PlayerPrefs.DeleteAll();
         Text fallback = Label();

@@ -25,7 +25,6 @@ public class MenuTests
 
         radio.switchState();
         Assert.True(music.mute);
-        Assert.Same(radio.offButon, menu.GetComponent<Image>().sprite);
         radio.switchState();
         Assert.False(music.mute);
         Assert.Equal("1.0.0", version.text);

@@ -39,12 +39,27 @@ public class ProfileTests
         Assert.Equal(170, PlayerPrefs.GetInt("money"));
         Assert.Equal(2, stats.statistic["killMonster"]);
 
-        var log = new StringWriter();
+        TextWriter console = Console.Out, log = new StringWriter();
         Console.SetOut(log);
         BulletSetings.SaveSettings(0);
         SkinSettings.SaveSettings(0);
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(console);
         Assert.Contains("\"nameItem\":\"Ледяная стрела\"", log.ToString());
         Assert.Contains("\"desc\":\"Рыцарь в доспехах\"", log.ToString());
+    }
+}
+
+public class CatalogueTests
+{
+    [Fact]
+    public void JsonHelperRoundTripsACatalogueAndIsClearWipesPrefs()
+    {
+        BulletDesc[] items = JsonHelper.FromJson<BulletDesc>(Data("bullets.json"));
+        Assert.Equal(items, JsonHelper.FromJson<BulletDesc>(JsonHelper.ToJson(items, true)));
+        Reset();
+        PlayerPrefs.SetInt("money", 70);
+        StatsObject().isClear = true;
+        Run();
+        Assert.Equal(0, statsSystem.Inst.money);
     }
 }
