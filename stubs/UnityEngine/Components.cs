@@ -24,7 +24,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public bool IsTouching(Collider2D collider) => bounds.Intersects(collider.bounds);
     }
@@ -44,14 +43,9 @@ namespace UnityEngine
         }
     }
 
-    public class Renderer : Component
+    public class SpriteRenderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
-    }
-
-    public class SpriteRenderer : Renderer
-    {
         public Sprite sprite;
         public Color color = Color.white;
     }
@@ -89,7 +83,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Sprite : Object { }

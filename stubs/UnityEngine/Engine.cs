@@ -22,7 +22,6 @@ namespace UnityEngine
             Engine.pending.Clear();
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1f;
-            Time.time = 0;
             Engine.now = Engine.fixedTime = 0;
             Engine.frame = 0;
             Input.mousePosition = Vector3.zero;
@@ -50,7 +49,6 @@ namespace UnityEngine
             Engine.frame++;
             Time.deltaTime = deltaTime * Time.timeScale;
             Engine.now += Time.deltaTime;
-            Time.time = (float)Engine.now;
             Engine.StartPass();
             float frameDelta = Time.deltaTime;
             while (Engine.fixedTime + Time.fixedDeltaTime <= Engine.now + 1e-6)

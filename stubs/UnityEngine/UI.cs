@@ -54,7 +54,6 @@ namespace UnityEngine.EventSystems
         public Vector2 position;
         public Camera pressEventCamera;
         public RaycastResult pointerCurrentRaycast;
-        public void Use() => used = true;
         public void Reset() => used = false;
     }
 }
