@@ -88,9 +88,6 @@ static class Program
         // Taps reach the player from its second frame on, once its scripts have started.
         if (player && player == lastPlayer)
         {
-            MovingAi target = enemies.Where(e => !e.GetComponent<Animator>().GetBool("dead")).OrderBy(e => e.transform.position.x).FirstOrDefault();
-            float dy = target ? target.transform.position.y - player.transform.position.y : 0;
-            if (Math.Abs(dy) > 0.3f) player.GetComponent<moving>().onDragTrue(new Vector3(0, Math.Sign(dy)));
             Object.FindObjectOfType<Shoot>().Fire();
             Animate(player.GetComponent<Animator>());
         }
