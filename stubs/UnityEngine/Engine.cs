@@ -135,32 +135,35 @@ namespace UnityEngine
             }
         }
 
+        // A destroyed behaviour's coroutines end at the next coroutine pass, which skips dead owners.
+        internal static void DestroyComponent(Component c)
+        {
+            if (c is MonoBehaviour mb && c.gameObject != null && !c.gameObject.isPrefab)
+            {
+                if (mb.enabled && c.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+                Call(mb, "OnDestroy");
+            }
+            c.destroyed = true;
+        }
+
         internal static void DestroyGameObject(GameObject g)
         {
-            bool live = !g.isPrefab;
             foreach (GameObject o in ActiveTree(g, false).ToList())
             {
-                foreach (Component c in o.components.ToList())
-                {
-                    if (live && c is MonoBehaviour mb)
-                    {
-                        if (mb.enabled && o.activeInHierarchy) Call(mb, "OnDisable");
-                        Call(mb, "OnDestroy");
-                        coroutines.RemoveAll(co => co.owner == mb);
-                    }
-                    c.destroyed = true;
-                }
+                foreach (Component c in o.components.ToList()) DestroyComponent(c);
                 o.destroyed = true;
             }
             g.transform._parent?.children.Remove(g.transform);
         }
+
+        static List<MonoBehaviour> LiveBehaviours() => Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         internal static void StartPass()
         {
             for (bool found = true; found;)
             {
                 found = false;
-                foreach (MonoBehaviour mb in Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+                foreach (MonoBehaviour mb in LiveBehaviours())
                 {
                     if (mb.started || !Running(mb)) continue;
                     mb.started = found = true;
@@ -171,7 +174,7 @@ namespace UnityEngine
 
         internal static void Each(string method)
         {
-            foreach (MonoBehaviour mb in Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour mb in LiveBehaviours())
                 if (mb.started && Running(mb)) Call(mb, method);
         }
 

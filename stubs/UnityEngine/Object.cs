@@ -27,10 +27,8 @@ namespace UnityEngine
             if (obj is GameObject go) Engine.DestroyGameObject(go);
             else if (obj is Component c && !(c is Transform))
             {
-                if (c is MonoBehaviour mb && c.gameObject != null && c.gameObject.activeInHierarchy && mb.enabled) Engine.Call(mb, "OnDisable");
-                c.destroyed = true;
+                Engine.DestroyComponent(c);
                 c.gameObject?.components.Remove(c);
-                if (c is MonoBehaviour m) Engine.Call(m, "OnDestroy");
             }
             else obj.destroyed = true;
         }
