@@ -116,17 +116,23 @@ static class Program
 
     static bool Touch(Component a, Component b) => a.GetComponent<Collider2D>().IsTouching(b.GetComponent<Collider2D>());
 
+    // Bullets and coins reach their trigger handlers from their second frame on, once their scripts have started.
+    static Component[] lastFrame = { };
+
     static void Triggers()
     {
         GameObject[] walls = GameObject.FindGameObjectsWithTag("wall");
-        foreach (colideBullet bullet in Object.FindObjectsOfType<colideBullet>().Where(b => !b.isStop))
+        colideBullet[] bullets = Object.FindObjectsOfType<colideBullet>();
+        CoinsSystem[] coins = Object.FindObjectsOfType<CoinsSystem>();
+        foreach (colideBullet bullet in bullets.Where(b => !b.isStop && lastFrame.Contains(b)))
         {
             string target = bullet.AIbullet ? "player" : "Enemy";
             foreach (GameObject hit in walls.Concat(GameObject.FindGameObjectsWithTag(target)))
                 if (!bullet.isStop && Touch(bullet, hit.transform)) bullet.OnTriggerStay2D(hit.GetComponent<Collider2D>());
         }
         GameObject counter = GameObject.FindGameObjectWithTag("money");
-        foreach (CoinsSystem coin in Object.FindObjectsOfType<CoinsSystem>())
+        foreach (CoinsSystem coin in coins.Where(lastFrame.Contains))
             if (counter && Touch(coin, counter.transform)) coin.OnTriggerEnter2D(counter.GetComponent<Collider2D>());
+        lastFrame = bullets.Concat<Component>(coins).ToArray();
     }
 }
