@@ -122,7 +122,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours(GameObject g, bool activeOnly) =>
             ActiveTree(g, activeOnly).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(mb => mb.enabled).ToList();
-        static IEnumerable<GameObject> ActiveTree(GameObject g, bool activeOnly) =>
+        internal static IEnumerable<GameObject> ActiveTree(GameObject g, bool activeOnly) =>
             new[] { g }.Concat(g.transform.children.Select(c => c.gameObject).Where(c => !activeOnly || c.activeSelf).SelectMany(c => ActiveTree(c, activeOnly)));
 
         internal static void ActiveChanged(GameObject g, bool active)
