@@ -22,7 +22,7 @@ public class MyButtonScriptLocation : MonoBehaviour, IEndDragHandler
     {
         rs.mouseICON.SetActive(false);
         eventData.Reset();
-        if (rs.typeID == 0)
+        if (rs.typeID == 0 && eventData.pointerCurrentRaycast.gameObject != null)
         {
             rs.clickGO(eventData.pointerCurrentRaycast.gameObject.transform.parent.gameObject);
         }

@@ -88,7 +88,7 @@ public class renderSpace : MonoBehaviour
             }
             
             }
-            else
+            else if (clickID >= 0)
             {
             clickMouse();
             mouseICON.SetActive(true);

@@ -125,6 +125,7 @@ public class ToolTests
         Assert.Equal("7", slot.GetComponentInChildren<Text>().text);
         Assert.Same(space.listBuulet[1].GetComponent<Bullet>(), Shoot.Instance.bullet);
         Assert.False(space.mouseICON.activeSelf);
+        drop.OnEndDrag(new PointerEventData());
 
         space.setType(1);
         space.clickSlot(0);
@@ -146,6 +147,7 @@ public class ToolTests
         Run();
         Bullet before = Shoot.Instance.bullet;
         space.clickGO(slot);
+        space.clickGO(space.gameObject);
         Run();
         Assert.Same(before, Shoot.Instance.bullet);
         Assert.Equal("", slot.GetComponentInChildren<Text>().text);
