@@ -72,7 +72,7 @@ public class Parser : MonoBehaviour
                     if (args[i].StartsWith("[eval="))
                     {
                         args[i] = args[i].Remove(0, 6);
-                        args[i] = args[i].Substring(0,args[i].Length-2);
+                        args[i] = args[i].Split(']')[0];
 
                         args[1] += " " + isTrue(args,i-1);
                     }

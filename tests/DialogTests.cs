@@ -92,7 +92,7 @@ public class DialogTests
     [InlineData("b", "y True True False")]
     public void ParserStartsAtItsLabelAndEvaluates(string label, string text)
     {
-        Parser parser = Script("a/\nprint x [eval=false].\nreturn\nb/\nprint y [eval=true]. [eval=ready]. [eval=unknown].\nreturn", label);
+        Parser parser = Script("a/\nprint x [eval=false].\nreturn\nb/\nprint y [eval=true]. [eval=ready] [eval=unknown].\nreturn", label);
         Assert.Equal(text, parser.textBar.text);
     }
 }
