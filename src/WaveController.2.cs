@@ -17,12 +17,14 @@ public class OneEnemy{
         JSONObject j = new JSONObject();
         j.AddField("count", count);
         j.AddField("enemyID", (int) enemyID);
+        j.AddField("secondToSpawn", secondToSpawn);
         return j;
     }
     public void setJson(JSONObject jo)
     {
         count = (int)jo["count"].i;
         enemyID = (Enemy)((int)jo["enemyID"].i);
+        jo.GetField(ref secondToSpawn, "secondToSpawn");
     }
 
 }

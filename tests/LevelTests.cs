@@ -75,7 +75,7 @@ public class LevelTests
             c.enemys = new[] { Enemy("orc", 100, coin), Enemy("archer", 100, coin) };
         });
         AutoDestory caption = With<AutoDestory>(Label("caption").gameObject);
-        Run(110);
+        Run(60);
         Assert.Equal(3, Object.FindObjectsOfType<MovingAi>().Count(ai => ai.name == "orc(Clone)"));
 
         KillAll();
