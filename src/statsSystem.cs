@@ -33,7 +33,7 @@ public class statsSystem : MonoBehaviour{
 	        if(Inst != null)
 	        {
 	            // Если вы перезапустили игру то ей уже статсчение сохранятсья не будет.
-	            Destroy(GameObject.FindGameObjectsWithTag("statsObject")[1]);
+	            Destroy(gameObject);
 	            return;
 	        }
 	        else
