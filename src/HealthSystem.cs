@@ -168,8 +168,7 @@ public class HealthSystem : HealthSystemAI
         live--;
         player.GetComponent<Animator>().SetBool("dead", true);
         player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-        src.clip = deadSound;
-        src.Play();
+        src.PlayOneShot(deadSound);
         TypeAd = TYPEAD.Health;
         onNoHp.Invoke();
         src.clip = fall;

@@ -54,6 +54,8 @@ public class HealthSystemAI : MonoBehaviour
     }
     public virtual void damage(float dmg)
     {
+        if (anim != null && anim.GetBool("dead"))
+            return;
         if (src != null)
         {
             src.clip = failed;
@@ -94,7 +96,7 @@ public class HealthSystemAI : MonoBehaviour
     }
     public bool StopAttack()
     {
-        return timebuff[(int)Typedebuff.StopAttack] >= 1;
+        return timebuff[(int)Typedebuff.StopAttack] > 0f;
     }
     public void StopAttack(float seconds)
     {
@@ -105,7 +107,7 @@ public class HealthSystemAI : MonoBehaviour
     }
     public bool halfAttack()
     {
-        return timebuff[(int)Typedebuff.damageNO] >= 1;
+        return timebuff[(int)Typedebuff.damageNO] > 0f;
     }
     public void setNo(float seconds)
     {

@@ -6,7 +6,7 @@ public class Shoot : MonoBehaviour {
     public GameObject healthbar, healthbarRed;
     private SpriteRenderer healthbarSR, healthbarRedSR;
     moving player;
-    private float currentspeed;
+    private float currentspeed = 10f;
     Animator thisSR;
     public static Shoot Instance;
     public GameObject[] bulletPrefarbs;

@@ -39,7 +39,7 @@ public class moving : MonoBehaviour
     public void onDragTrue(Vector3 delta)
     {
 
-        if (!src.isPlaying)
+        if (!src.isPlaying && !MenuSystem.isPause && isLife() && !hs.getFreeze())
         {
 
             src.clip = movingSound;

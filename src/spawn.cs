@@ -72,7 +72,7 @@ public class spawn : MonoBehaviour{
         GameObject child = Instantiate(enemy);
 
         {
-            child.transform.localScale = new Vector3(child.transform.localScale.x * transform.lossyScale.x, child.transform.localScale.x * transform.lossyScale.y);
+            child.transform.localScale = new Vector3(child.transform.localScale.x * transform.lossyScale.x, child.transform.localScale.y * transform.lossyScale.y);
             Vector3 child_localScale = GetComponent<Transform>().lossyScale;
             print(child_localScale.x);
             child.transform.position = transform.position + child.transform.position;

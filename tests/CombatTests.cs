@@ -83,9 +83,8 @@ public class CombatTests
         enemy.StopAttack(3);
         enemy.setNo(1.5f);
         Run(30);
-        Assert.True(enemy.getFreeze() && enemy.StopAttack());
-        Assert.False(enemy.halfAttack());
-        Run(71);
+        Assert.True(enemy.getFreeze() && enemy.StopAttack() && enemy.halfAttack());
+        Run(121);
         Assert.False(enemy.getFreeze());
         Assert.False(enemy.StopAttack());
     }

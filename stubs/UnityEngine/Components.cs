@@ -77,6 +77,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip) => isPlaying = clip != null;
     }
 
     public class ParticleSystem : Component
