@@ -39,12 +39,6 @@ public class moving : MonoBehaviour
     public void onDragTrue(Vector3 delta)
     {
 
-        if (!src.isPlaying && !MenuSystem.isPause && isLife() && !hs.getFreeze())
-        {
-
-            src.clip = movingSound;
-            src.Play();
-        }
         if (MenuSystem.isPause)
         {
             return;
@@ -54,6 +48,12 @@ public class moving : MonoBehaviour
             return;
         if (hs.getFreeze())
             return;
+        if (!src.isPlaying)
+        {
+
+            src.clip = movingSound;
+            src.Play();
+        }
         if (delta.x > 0.2) { delta.x = 1; }
         else if (delta.x < -0.2) { delta.x = -1; }
         else { delta.x = 0; }
