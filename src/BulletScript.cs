@@ -29,7 +29,7 @@ public class BulletScript : MonoBehaviour {
 			shops.buyButton.gameObject.SetActive(false);
 			shops.selectButton.gameObject.SetActive(true);
 		}
-		shops.buttonList[0].desc.text = desc.ToString();
+		shops.buttonList[0].desc.text = desc;
 		shops.buttonList[0].money.text = money.ToString();
 	}
 

@@ -142,7 +142,7 @@ public class SelectScene : MonoBehaviour
                     startButton.GetComponent<Image>().sprite = sprBuy;
                     b.zamokSpr.color = colors[i] * new Color(1, 1, 1);
                     if(SceneManager.sceneCountInBuildSettings > idLevelStart + i)
-                    b.background.color = colors[i] * new Color(0.5f, 0.5f, 0.5f); ;
+                    b.background.color = colors[i] * new Color(0.5f, 0.5f, 0.5f);
                 }
                 else
                 {
@@ -155,7 +155,6 @@ public class SelectScene : MonoBehaviour
             else
             {
                 sceneList[i].GetComponentsInChildren<Image>()[1].color = colors[i] * new Color(0.5f, 0.5f, 0.5f);
-                UnityEngine.UI.Image[] images = (sceneList[i].GetComponentsInChildren<Image>());
                 if (SceneManager.sceneCountInBuildSettings > idLevelStart + i)
                     b.background.color = colors[i] * new Color(0.5f, 0.5f, 0.5f);
                 else

@@ -47,12 +47,11 @@ public class SkinSettings{
 	public static void SaveSettings(int id){
 
 		SkinDesc[] skinList = new SkinDesc[herosList.Count];
-		string jsonString = string.Empty;
 		for (int i = 0; i < skinList.Length; i++) {
 			skinList [i] = herosList [i].skinDesc;
 		}
 
-		jsonString = JsonHelper.ToJson(skinList);
+		string jsonString = JsonHelper.ToJson(skinList);
 		Debug.Log(jsonString);
 	}
 

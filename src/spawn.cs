@@ -70,15 +70,11 @@ public class spawn : MonoBehaviour{
 
 	void spawnNewEnemy(){
         GameObject child = Instantiate(enemy);
-
-        {
-            child.transform.localScale = new Vector3(child.transform.localScale.x * transform.lossyScale.x, child.transform.localScale.y * transform.lossyScale.y);
-            Vector3 child_localScale = GetComponent<Transform>().lossyScale;
-            print(child_localScale.x);
-            child.transform.position = transform.position + child.transform.position;
-            if (randSpawn){
-                child.transform.position += new Vector3(0, Random.Range(-2, 3 * transform.lossyScale.y));
-            }
+        child.transform.localScale = new Vector3(child.transform.localScale.x * transform.lossyScale.x, child.transform.localScale.y * transform.lossyScale.y);
+        print(transform.lossyScale.x);
+        child.transform.position = transform.position + child.transform.position;
+        if (randSpawn){
+            child.transform.position += new Vector3(0, Random.Range(-2, 3 * transform.lossyScale.y));
         }
         child.transform.SetParent(transform);
 		oldObject = child;

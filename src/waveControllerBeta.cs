@@ -43,7 +43,7 @@ public class waveControllerBeta : WaveController
 
 
             _spawn.enemyID = (int)wave.waves[currentWave].oneEnemy[j].enemyID;
-            _spawn.count = (int)wave.waves[currentWave].oneEnemy[j].count;
+            _spawn.count = wave.waves[currentWave].oneEnemy[j].count;
             _spawn.SecondToSpawn = wave.waves[currentWave].oneEnemy[j].secondToSpawn;
             _spawn.wc = this;
             _spawn.createWave();
