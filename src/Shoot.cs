@@ -7,7 +7,7 @@ public class Shoot : MonoBehaviour {
     private SpriteRenderer healthbarSR, healthbarRedSR;
     moving player;
     private float currentspeed = 10f;
-    Animator thisSR;
+    Animator playerAnimator;
     public static Shoot Instance;
     public GameObject[] bulletPrefarbs;
     GameObject bulletPrefarb;
@@ -24,14 +24,14 @@ public class Shoot : MonoBehaviour {
     void Start()
     {
         player = transform.parent.GetComponent<moving>();
-        thisSR = transform.parent.GetComponent<Animator>();
+        playerAnimator = transform.parent.GetComponent<Animator>();
         bullet = BulletSetings.bulletList[PlayerPrefs.GetInt("selectBullet",0)];
         bulletPrefarb = bulletPrefarbs[PlayerPrefs.GetInt("selectBullet",0)];
         Instance = this;
     }
     public void Fire()
     {
-        if (tr> 0|| thisSR.GetBool("dead"))
+        if (tr> 0|| playerAnimator.GetBool("dead"))
         {
             return;
         }
@@ -71,27 +71,27 @@ public class Shoot : MonoBehaviour {
 
         }
         else
-        if (thisSR.GetBool("dead"))
+        if (playerAnimator.GetBool("dead"))
         {
-            if (thisSR.GetCurrentAnimatorStateInfo(0).IsName("deadkill") && hs.live >= 0)
+            if (playerAnimator.GetCurrentAnimatorStateInfo(0).IsName("deadkill") && hs.live >= 0)
             {
                 time += Time.deltaTime;
                 if (time >= 3f)
                 {
                     time = 0;
-                    thisSR.SetBool("dead", false);
+                    playerAnimator.SetBool("dead", false);
                 }
             }
         }
         }
-    public void shootBulletOM(float moddifIcation)//speed mathemtiks
+    public void shootBulletOM(float modification)//speed mathemtiks
     {
-        shootBullet(currentspeed * moddifIcation);
+        shootBullet(currentspeed * modification);
     }
     public void shootBullet(float speed)
     {
         kickspeed = speed;
-        thisSR.SetBool("kick", true);
+        playerAnimator.SetBool("kick", true);
     }
     void shootBullets(Vector2 dir, float speed)
     {

@@ -24,23 +24,23 @@ public class SkinSettings{
 
 	}
 
-	public static void LoadSettings(SkinDesc[] bulletDesc, Sprite[] spriteObject, RuntimeAnimatorController[] controllers){
+	public static void LoadSettings(SkinDesc[] skinDescs, Sprite[] spriteObject, RuntimeAnimatorController[] controllers){
         for (int i = 0; i < 2; i++)
         {
-            Skin bul = new Skin();
-            bul.skinDesc = bulletDesc[i];
-            bul.sprite = spriteObject[bul.skinDesc.id];
-            bul.animController = controllers[bul.skinDesc.id];
-            herosList.Add(bul.skinDesc.id, bul);
+            Skin skin = new Skin();
+            skin.skinDesc = skinDescs[i];
+            skin.sprite = spriteObject[skin.skinDesc.id];
+            skin.animController = controllers[skin.skinDesc.id];
+            herosList.Add(skin.skinDesc.id, skin);
         }
     }
 
 	public static void LoadSettings(string file){
-			SkinDesc[] bulletDesc = JsonHelper.FromJson<SkinDesc> (file);
+			SkinDesc[] skinDescs = JsonHelper.FromJson<SkinDesc> (file);
 			for (int i = 0; i < 2; i++) {
-				Skin bul = new Skin ();
-				bul.skinDesc = bulletDesc [i];
-				herosList.Add (bul.skinDesc.id, bul);
+				Skin skin = new Skin ();
+				skin.skinDesc = skinDescs [i];
+				herosList.Add (skin.skinDesc.id, skin);
 			}
 	}
 
