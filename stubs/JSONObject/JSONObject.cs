@@ -28,7 +28,7 @@ public class JSONObject
             case JsonValueKind.Array:
                 foreach (JsonElement item in e.EnumerateArray()) list.Add(new JSONObject(item));
                 break;
-            case JsonValueKind.Number: i = (long)e.GetDouble(); f = (float)e.GetDouble(); break;
+            case JsonValueKind.Number: double number = e.GetDouble(); i = (long)number; f = (float)number; break;
         }
     }
 
@@ -41,7 +41,7 @@ public class JSONObject
     // Sets field from the named number, and leaves it as it was when the object has no such field.
     public void GetField(ref float field, string name)
     {
-        if (this[name] != null) field = this[name].f;
+        if (this[name] is JSONObject value) field = value.f;
     }
     public void AddField(string name, JSONObject obj)
     {
